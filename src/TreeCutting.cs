@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections;
+
+public class TreeCutting : MonoBehaviour {
+
+    public int totalHits;
+    /// <summary>
+    /// Shared by every tree and never reset; the fifth felled tree opens EndPoint.
+    /// </summary>
+    static int totalTargets;
+    public GameObject EndPoint;
+    bool temp = true;
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+	void OnTriggerEnter(Collider obj)
+	{
+
+        if (obj.tag == "weapon")
+        {
+
+            totalHits += 1;
+            if (totalHits > 4)
+            {
+                // Guards against adding a second Rigidbody or counting the same tree twice.
+                if (temp == true)
+                {
+                    gameObject.AddComponent<Rigidbody>();
+                    StartCoroutine("Kinametic_on");
+                    temp = false;
+                    totalTargets += 1;
+                    if (totalTargets > 4)
+                        EndPoint.SetActive(true);
+                }
+            }
+        }
+
+	}
+
+    IEnumerator Kinametic_on()
+    {
+        // Freezes the fallen tree after five seconds of physics.
+        yield return new WaitForSeconds(5);
+        gameObject.GetComponent<Rigidbody>().isKinematic = true;
+    }
+
+}
