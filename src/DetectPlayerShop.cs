@@ -111,6 +111,11 @@ public class DetectPlayerShop : MonoBehaviour
             }
         }
 
+        // Marks the first character and the first gun as owned. This happens on every entry, so the
+        // free items never show an unlock button.
+        PlayerPrefs.SetInt("UnlockedPlay1", 1);
+        PlayerPrefs.SetInt("UnlockedGun1", 1);
+
         // Price sprites are ordered by cost: Prices[0] is 600, [1] is 800 and [2] is 1000. Item
         // "1" of each kind sets no cost, so CoinCost keeps whatever value it had last.
         if (obj.tag == "gun" || obj.tag == "Equipped")
@@ -126,11 +131,6 @@ public class DetectPlayerShop : MonoBehaviour
                 UnlockGunBtn.GetComponent<Image>().sprite = Prices[1];
             }
 
-
-            // Marks the first character and the first gun as owned. This happens every time a gun
-            // enters, so the free items never show an unlock button.
-            PlayerPrefs.SetInt("UnlockedPlay1", 1);
-            PlayerPrefs.SetInt("UnlockedGun1", 1);
             if (PlayerPrefs.GetInt("UnlockedGun" + Gun.name) ==1)
             {
                 UnlockGunBtn.SetActive(false);
