@@ -15,7 +15,8 @@ public class EnemyAiElephent : MonoBehaviour {
 	public Animation anim;
 
     /// <summary>
-    /// Shared by every elephant and never reset here. The exit opens once two elephants have died.
+    /// Shared by every elephant and reset at their Start, so each load of the level counts from zero.
+    /// The exit opens once two elephants have died.
     /// </summary>
     static int TotalDeath = 0;
     public GameObject Clone;
@@ -24,6 +25,7 @@ public class EnemyAiElephent : MonoBehaviour {
     public bool isDead;
 	void Start ()
 	{
+		TotalDeath = 0;
 		Target = GameObject.FindGameObjectWithTag("Player");
 		nav = GetComponent <NavMeshAgent>();
         anim = GetComponent<Animation>();
@@ -76,8 +78,8 @@ public class EnemyAiElephent : MonoBehaviour {
         {
             Health -= 20;
             Blood.SetActive(true);
-            // Each hit starts its own timer, so an earlier timer can hide blood shown by a later
-            // hit.
+            // A new hit restarts the timer, so an earlier one does not hide its blood.
+            StopCoroutine("Wait_For_blood");
             StartCoroutine("Wait_For_blood");
         }
 	}

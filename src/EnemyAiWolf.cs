@@ -80,6 +80,7 @@ public class EnemyAiWolf : MonoBehaviour {
 		{
             Health -= 25;
             Blood.SetActive(true);
+            StopCoroutine("Wait_For_blood");
             StartCoroutine("Wait_For_blood");
 		}
 	}

@@ -22,6 +22,12 @@ public class EnemyHealth : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
+        // Once dead it stands still.
+        if(health.value<=0.5f)
+        {
+            nav.Stop();
+            return;
+        }
         distance = Vector3.Distance(transform.position, Target.transform.position);
         // Beyond stopping distance it walks. Inside it, the Attack trigger is set on every frame.
         if(distance> nav.stoppingDistance)

@@ -25,10 +25,12 @@ public class EnemySwordAttack : MonoBehaviour {
     {
 
         print(obj.tag);
-        if(obj.tag == "Player")
+        // A player already at zero is not hit again, so death and LevelFail come once.
+        if(obj.tag == "Player" && health.fillAmount > 0)
         {
             health.fillAmount -= 0.05f;
             Blood.SetActive(true);
+            StopCoroutine("Wait_for_blood");
             StartCoroutine("Wait_for_blood");
             // fillAmount is kept within 0..1, so driving it down reaches exactly 0.
             if(health.fillAmount == 0)

@@ -4,7 +4,7 @@ using System.Collections;
 public class Shootingange : MonoBehaviour {
     public int totalHit = 0;
     /// <summary>
-    /// Static: shared by all targets, counting falls range-wide.
+    /// Static: shared by all targets, counting falls range-wide; reset at their Start for each load.
     /// </summary>
     static int totalTargets = 0;
     public GameObject EndPoint;
@@ -12,7 +12,7 @@ public class Shootingange : MonoBehaviour {
     bool temp = true;
 	// Use this for initialization
 	void Start () {
-	   
+	    totalTargets = 0;
 	}
 	
 	// Update is called once per frame

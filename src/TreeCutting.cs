@@ -5,14 +5,14 @@ public class TreeCutting : MonoBehaviour {
 
     public int totalHits;
     /// <summary>
-    /// Shared by every tree and never reset; the fifth felled tree opens EndPoint.
+    /// Shared by every tree and reset at their Start for each load; the fifth felled tree opens EndPoint.
     /// </summary>
     static int totalTargets;
     public GameObject EndPoint;
     bool temp = true;
     // Use this for initialization
     void Start () {
-	
+        totalTargets = 0;
 	}
 	
 	// Update is called once per frame

@@ -157,6 +157,11 @@ namespace UnityEngine
 			StartCoroutine((IEnumerator)Call(methodName, null));
 		}
 
+		public void StopCoroutine(string methodName)
+		{
+			Host.Stop(this, methodName);
+		}
+
 		public static void print(object message)
 		{
 			Console.WriteLine(message);
@@ -534,6 +539,12 @@ namespace UnityEngine
 				WaitForSeconds wait = routine.Current as WaitForSeconds;
 				waiting.Add((owner, routine, clock + (wait == null ? 0 : wait.seconds)));
 			}
+		}
+
+		// A routine's class is named by the compiler after its method: "<Wait_for_blood>d__4".
+		internal static void Stop(MonoBehaviour owner, string methodName)
+		{
+			waiting.RemoveAll(entry => entry.owner == owner && entry.routine.GetType().Name.StartsWith("<" + methodName + ">"));
 		}
 
 		// Checked at each call, so a behaviour that an earlier one deactivated or destroyed is skipped.

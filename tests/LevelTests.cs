@@ -162,26 +162,31 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void ElephantsDieOnTheFifthBulletAndTheSecondDeathShowsTheExit()
 	{
-		Make("Player", "Player");
-		GameObject bullet = Make("Bullet", "Bullet");
-		GameObject exit = Hidden("Exit");
-		EnemyAiElephent first = Enemy<EnemyAiElephent>("Elephant", 0, 10, exit);
-		EnemyAiElephent second = Enemy<EnemyAiElephent>("Elephant2", 0, 1, exit);
-		Frames(1);
-		Assert.True(first.anim.IsPlaying("amble"));
-		Assert.True(second.anim.IsPlaying("TuskComboAttack"));
+		// Played twice, as when the level is loaded again: the deaths count from zero.
+		for (int play = 0; play < 2; play++)
+		{
+			Host.NewScene();
+			Make("Player", "Player");
+			GameObject bullet = Make("Bullet", "Bullet");
+			GameObject exit = Hidden("Exit");
+			EnemyAiElephent first = Enemy<EnemyAiElephent>("Elephant", 0, 10, exit);
+			EnemyAiElephent second = Enemy<EnemyAiElephent>("Elephant2", 0, 1, exit);
+			Frames(1);
+			Assert.True(first.anim.IsPlaying("amble"));
+			Assert.True(second.anim.IsPlaying("TuskComboAttack"));
 
-		Enter(first.gameObject, Make("Sword", "weapon"));
-		Enter(first.gameObject, bullet, 4);
-		Frames(1);
-		Assert.False(first.isDead);
-		Enter(first.gameObject, bullet);
-		Frames(1);
-		Assert.True(first.anim.IsPlaying("death"));
-		Assert.False(exit.activeSelf);
-		Enter(second.gameObject, bullet, 5);
-		Frames(1);
-		Assert.True(exit.activeSelf);
+			Enter(first.gameObject, Make("Sword", "weapon"));
+			Enter(first.gameObject, bullet, 4);
+			Frames(1);
+			Assert.False(first.isDead);
+			Enter(first.gameObject, bullet);
+			Frames(1);
+			Assert.True(first.anim.IsPlaying("death"));
+			Assert.False(exit.activeSelf);
+			Enter(second.gameObject, bullet, 5);
+			Frames(1);
+			Assert.True(exit.activeSelf);
+		}
 	}
 
 	[Fact]
@@ -206,6 +211,10 @@ public class LevelTests : SceneTest
 		Enter(enemy.gameObject, weapon);
 		Assert.True(enemy.anim.GetBool("Dead"));
 		Assert.True(exit.activeSelf);
+		enemy.transform.position = new Vector3(0, 0, 10);
+		Frames(1);
+		Assert.True(enemy.nav.isStopped);
+		Assert.False(enemy.anim.GetBool("Walk"));
 	}
 
 	static UIController Panels()
@@ -252,61 +261,71 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void TheEleventhBulletTopplesATargetAndTheFifthTargetShowsTheExit()
 	{
-		GameObject exit = Hidden("Exit");
-		GameObject[] targets = Enumerable.Range(1, 5).Select(i => Make("Target" + i)).ToArray();
-		foreach (GameObject target in targets)
+		// Played twice, as when the level is loaded again: the fallen targets count from zero.
+		for (int play = 0; play < 2; play++)
 		{
-			target.AddComponent<Shootingange>().EndPoint = exit;
-		}
-		Frames(1);
-		for (int i = 0; i < 10; i++)
-		{
-			Assert.False(Shoot(targets[0]));
-		}
-		Assert.Null(targets[0].GetComponent<Rigidbody>());
-		Shoot(targets[0]);
-		Assert.False(targets[0].GetComponent<Rigidbody>().isKinematic);
-		Frames(49);
-		Assert.False(targets[0].GetComponent<Rigidbody>().isKinematic);
-		Frames(1);
-		Assert.True(targets[0].GetComponent<Rigidbody>().isKinematic);
-
-		Shoot(targets[0]);
-		for (int t = 1; t < 5; t++)
-		{
-			Assert.False(exit.activeSelf);
-			for (int i = 0; i < 11; i++)
+			Host.NewScene();
+			GameObject exit = Hidden("Exit");
+			GameObject[] targets = Enumerable.Range(1, 5).Select(i => Make("Target" + i)).ToArray();
+			foreach (GameObject target in targets)
 			{
-				Shoot(targets[t]);
+				target.AddComponent<Shootingange>().EndPoint = exit;
 			}
+			Frames(1);
+			for (int i = 0; i < 10; i++)
+			{
+				Assert.False(Shoot(targets[0]));
+			}
+			Assert.Null(targets[0].GetComponent<Rigidbody>());
+			Shoot(targets[0]);
+			Assert.False(targets[0].GetComponent<Rigidbody>().isKinematic);
+			Frames(49);
+			Assert.False(targets[0].GetComponent<Rigidbody>().isKinematic);
+			Frames(1);
+			Assert.True(targets[0].GetComponent<Rigidbody>().isKinematic);
+
+			Shoot(targets[0]);
+			for (int t = 1; t < 5; t++)
+			{
+				Assert.False(exit.activeSelf);
+				for (int i = 0; i < 11; i++)
+				{
+					Shoot(targets[t]);
+				}
+			}
+			Assert.True(exit.activeSelf);
 		}
-		Assert.True(exit.activeSelf);
 	}
 
 	[Fact]
 	public void TheFifthHitFellsATreeAndTheFifthTreeShowsTheExit()
 	{
-		GameObject weapon = Make("Axe", "weapon");
-		GameObject exit = Hidden("Exit");
-		GameObject[] trees = Enumerable.Range(1, 5).Select(i => Make("Tree" + i)).ToArray();
-		foreach (GameObject tree in trees)
+		// Played twice, as when the level is loaded again: the felled trees count from zero.
+		for (int play = 0; play < 2; play++)
 		{
-			tree.AddComponent<TreeCutting>().EndPoint = exit;
-		}
-		Frames(1);
-		Enter(trees[0], weapon, 4);
-		Assert.Null(trees[0].GetComponent<Rigidbody>());
-		Enter(trees[0], weapon, 2);
-		Assert.False(trees[0].GetComponent<Rigidbody>().isKinematic);
-		Frames(50);
-		Assert.True(trees[0].GetComponent<Rigidbody>().isKinematic);
+			Host.NewScene();
+			GameObject weapon = Make("Axe", "weapon");
+			GameObject exit = Hidden("Exit");
+			GameObject[] trees = Enumerable.Range(1, 5).Select(i => Make("Tree" + i)).ToArray();
+			foreach (GameObject tree in trees)
+			{
+				tree.AddComponent<TreeCutting>().EndPoint = exit;
+			}
+			Frames(1);
+			Enter(trees[0], weapon, 4);
+			Assert.Null(trees[0].GetComponent<Rigidbody>());
+			Enter(trees[0], weapon, 2);
+			Assert.False(trees[0].GetComponent<Rigidbody>().isKinematic);
+			Frames(50);
+			Assert.True(trees[0].GetComponent<Rigidbody>().isKinematic);
 
-		for (int t = 1; t < 5; t++)
-		{
-			Assert.False(exit.activeSelf);
-			Enter(trees[t], weapon, 5);
+			for (int t = 1; t < 5; t++)
+			{
+				Assert.False(exit.activeSelf);
+				Enter(trees[t], weapon, 5);
+			}
+			Assert.True(exit.activeSelf);
 		}
-		Assert.True(exit.activeSelf);
 	}
 
 	[Fact]
