@@ -23,9 +23,8 @@ public class EnemyHealth : MonoBehaviour {
 	void Update ()
     {
         // Once dead it stands still.
-        if(health.value<=0.5f)
+        if(anim.GetBool("Dead"))
         {
-            nav.Stop();
             return;
         }
         distance = Vector3.Distance(transform.position, Target.transform.position);
@@ -53,6 +52,7 @@ public class EnemyHealth : MonoBehaviour {
             if(health.value<=0.5f)
             {
                 GetComponent<Animator>().SetBool("Dead", true);
+                nav.Stop();
                 EndPoint.SetActive(true);
             }
         }
