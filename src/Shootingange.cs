@@ -9,7 +9,7 @@ public class Shootingange : MonoBehaviour {
     static int totalTargets = 0;
     public GameObject EndPoint;
 
-    bool temp = true;
+    bool standing = true;
 	// Use this for initialization
 	void Start () {
 	    totalTargets = 0;
@@ -24,11 +24,11 @@ public class Shootingange : MonoBehaviour {
         {
             totalHit++;
             Destroy(obj.gameObject);
-            // The eleventh hit drops the target; temp stops later hits counting it again.
-            if (totalHit > 10 && temp == true)
+            // The eleventh hit drops the target; standing stops later hits counting it again.
+            if (totalHit > 10 && standing == true)
             {
                 totalTargets++;
-                temp = false;
+                standing = false;
                 gameObject.AddComponent<Rigidbody>();
                 StartCoroutine("Kinametic_on");
 

@@ -9,7 +9,7 @@ public class TreeCutting : MonoBehaviour {
     /// </summary>
     static int totalTargets;
     public GameObject EndPoint;
-    bool temp = true;
+    bool standing = true;
     // Use this for initialization
     void Start () {
         totalTargets = 0;
@@ -31,11 +31,11 @@ public class TreeCutting : MonoBehaviour {
             if (totalHits > 4)
             {
                 // Guards against adding a second Rigidbody or counting the same tree twice.
-                if (temp == true)
+                if (standing == true)
                 {
                     gameObject.AddComponent<Rigidbody>();
                     StartCoroutine("Kinametic_on");
-                    temp = false;
+                    standing = false;
                     totalTargets += 1;
                     if (totalTargets > 4)
                         EndPoint.SetActive(true);
