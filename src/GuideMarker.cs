@@ -7,7 +7,7 @@ public class GuideMarker : MonoBehaviour {
     /// <summary>
     /// Starts at 1 because Start already places the Guider on guidespoint[0].
     /// </summary>
-    private int temp = 1;
+    private int nextPoint = 1;
     // Use this for initialization
     void Start () {
         Guider.transform.position = guidespoint[0].transform.position;
@@ -16,10 +16,10 @@ public class GuideMarker : MonoBehaviour {
     {
         if(obj.tag == "Player")
         {
-            if(temp < guidespoint.Length)
+            if(nextPoint < guidespoint.Length)
             {
-                Guider.transform.position = guidespoint[temp].transform.position;
-                temp++;
+                Guider.transform.position = guidespoint[nextPoint].transform.position;
+                nextPoint++;
             }
             else
             {
