@@ -5,8 +5,8 @@ public class TrunkGenerator : MonoBehaviour {
 
     public GameObject[] Trunk;
     public GameObject MainTrunk;
-    GameObject temp;
-    int range;
+    GameObject copy;
+    int pointIndex;
 	void Start () {
 
         StartCoroutine(Trunk_Generator());
@@ -21,9 +21,9 @@ public class TrunkGenerator : MonoBehaviour {
     {
         yield return new WaitForSeconds(1.5f);
         // Trunk must not be empty; the upper bound is exclusive.
-        range = Random.Range(0, Trunk.Length);
-        temp = Instantiate(MainTrunk, Trunk[range].transform.position, Trunk[range].transform.rotation) as GameObject;
-        temp.SetActive(true);
+        pointIndex = Random.Range(0, Trunk.Length);
+        copy = Instantiate(MainTrunk, Trunk[pointIndex].transform.position, Trunk[pointIndex].transform.rotation) as GameObject;
+        copy.SetActive(true);
 
         // Restarting itself spawns one trunk every 1.5s for as long as this object is active.
         StartCoroutine(Trunk_Generator());
