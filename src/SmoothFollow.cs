@@ -19,7 +19,7 @@ public class SmoothFollow : MonoBehaviour
     void Start()
     {
         // Requires an object tagged "Player" in the scene; without one this line throws.
-        target = GameObject.FindGameObjectWithTag("Player").gameObject.transform;
+        target = GameObject.FindGameObjectWithTag("Player").transform;
         StartCoroutine(WaitForPlayerActivation());
     }
     public float sensitivity = 2.0f;
@@ -49,7 +49,7 @@ public class SmoothFollow : MonoBehaviour
 
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
-        var currentRotation = Quaternion.Euler(0, currentRotationAngle, 0); ;
+        var currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
 
 
         transform.position = target.position;
